@@ -35,7 +35,9 @@ namespace CarPhy
 
             for (int i = 0; i < totalBeziner; ++i)
             {
-                
+                int start = i * READ_BEZIER_COUNT;
+                mBezierDataList.Add(new BezierData(lastSampleInfo, aiInfo[start], aiInfo[start + 1], aiInfo[start + 2]));
+                lastSampleInfo = aiInfo[start + 2];
             }
         }
     }

@@ -47,4 +47,19 @@ public class CarHinderTests
         CarTestKit.Drive(hinder, 1f);
         Assert.Equal(position, hinder.RootPos);
     }
+
+    [Fact]
+    public void StandsAtItsStartWhenPlacedAndWhenItsResetEnds()
+    {
+        TrackScene.Build();
+        CarCPHinder hinder = TrackScene.CreateHinder("Hinder", 4, new Vector3(0f, 0f, 3f));
+        hinder.Update(TrackScene.FRAME_TIME);
+        Assert.Equal(START, hinder.RootPos);
+
+        hinder.Run();
+        CarTestKit.Drive(hinder, 2f);
+        hinder.Reset();
+        hinder.Update(1f);
+        Assert.Equal(START, hinder.RootPos);
+    }
 }

@@ -259,4 +259,13 @@ public class CarPlayerTests
         Assert.True(mCar.RootPos.z < position.z - 5f);
         Assert.True(mCar.RootPos.z > -10f);
     }
+
+    [Fact]
+    public void ResetPositionMovesTheCarThere()
+    {
+        CarTestKit.Drive(mCar, 2f);
+        Vector3 target = new Vector3(5f, 0f, 20f);
+        mCar.ResetPosition(target);
+        Assert.Equal(target, mCar.RootPos);
+    }
 }

@@ -195,11 +195,11 @@ namespace CarPhy{
         static public int GetAngleSide(int centerAngle, int curAngle){
             if (curAngle > centerAngle + 180)
             {
-                curAngle = -(360 - curAngle + centerAngle);
+                curAngle -= 360;
             }
             else if (curAngle < centerAngle - 180)
             {
-                curAngle = 360 - centerAngle + curAngle;
+                curAngle += 360;
             }
 
             // Equal angles return -1.
@@ -505,6 +505,7 @@ namespace CarPhy{
         public virtual void ResetPosition(Vector3 pos)
         {
             mPositionToSet = pos;
+            RealCarPosition = pos;
             Apply();
         }
         

@@ -81,6 +81,7 @@ namespace CarPhy {
                 mEscapedTime = currentInfo.mTime;
                 mRotationToSet = currentInfo.mRotation;
                 mPositionToSet = currentInfo.mPosition + mRotationToSet * MOVE_EULER * mDefaultOffset;                
+                RealCarPosition = mPositionToSet;
             }
         }
 

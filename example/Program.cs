@@ -11,6 +11,33 @@ public static class Program
     public static void Main()
     {
         RunCars();
+        RunMenu();
+    }
+
+    static void RunMenu()
+    {
+        Console.WriteLine("== menu top bar");
+        GarageManager.Instance().UnlockCar(EItemID.Item_Car1);
+        CareerManager.Instance().FinishCareer();
+        UipTopBar bar = MenuScene.Build();
+        MenuScene.Frames(20);
+        Console.WriteLine("shown:        " + MenuScene.Shows(bar));
+
+        MenuScene.Click(bar.mSettingBtn, 0);
+        MenuScene.Frames(20);
+        Console.WriteLine("Settings:     " + MenuScene.Shows(bar));
+
+        MenuScene.Click(bar.mGoBackBtn, 0);
+        MenuScene.Frames(20);
+        Console.WriteLine("Back:         " + MenuScene.Shows(bar));
+
+        MenuScene.Click(bar.mAddMoneyBtn, 0);
+        MenuScene.Frames(20);
+        Console.WriteLine("Add money:    " + MenuScene.Shows(bar) + " (the billing stand-in answers unpaid)");
+
+        int quits = Application.QuitCount;
+        MenuScene.Click(bar.mExitBtn, 0);
+        Console.WriteLine("Exit:         application quit requested " + (Application.QuitCount - quits) + " time(s)");
     }
 
     static void RunCars()
@@ -174,5 +201,79 @@ public static class TrackScene
         hinder.SetStartIndex(startIndex, offset);
         hinder.DeltaTime = FRAME_TIME;
         return hinder;
+    }
+}
+
+/// <summary>
+/// The menu scene: Home, Setting and the top bar on GameObjects, the bar's controls set before
+/// Awake as the inspector would, on a 1280 x 720 screen.
+/// </summary>
+public static class MenuScene
+{
+    public static UipTopBar Build()
+    {
+        Host.NewScene();
+        while (Singleton<UiManager>.Instance().GetHistoryCount() > 0)
+        {
+            Singleton<UiManager>.Instance().ShowPrePage();
+        }
+        UipHome home = new GameObject("Home").AddComponent<UipHome>();
+        new GameObject("Setting").AddComponent<UipSetting>();
+        UipTopBar bar = new GameObject("TopBar").AddComponent<UipTopBar>();
+        bar.mDecoration1 = Control<UiBox>(0, 0, 1280, 80);
+        bar.mGoBackBtn = Control<UiBoxButton>(10, 10, 80, 60);
+        bar.mExitBtn = Control<UiBoxButton>(10, 10, 80, 60);
+        bar.mMoneyBg = Control<UiBox>(300, 10, 280, 60);
+        bar.mMoneyLogo = Control<UiBox>(300, 10, 60, 60);
+        bar.mUserMoney = Control<UiFloatNumber>(360, 10, 160, 60);
+        bar.mAddMoneyBtn = Control<UiBoxButton>(520, 10, 60, 60);
+        bar.mDiamondBg = Control<UiBox>(600, 10, 280, 60);
+        bar.mDiamondLogo = Control<UiBox>(600, 10, 60, 60);
+        bar.mUserDiamond = Control<UiFloatNumber>(660, 10, 160, 60);
+        bar.mAddDiamondBtn = Control<UiBoxButton>(820, 10, 60, 60);
+        bar.mCarCountBg = Control<UiBox>(900, 10, 220, 60);
+        bar.mCarCountLogo = Control<UiBox>(900, 10, 60, 60);
+        bar.mUserCarCount = Control<UiNumber>(960, 10, 70, 60);
+        bar.mTotalCarCount = Control<UiNumber>(1040, 10, 80, 60);
+        bar.mSettingBtn = Control<UiBoxButton>(1200, 10, 70, 60);
+
+        Host.Frame();
+        home.Show();
+        bar.Show();
+        return bar;
+    }
+
+    static T Control<T>(float x, float y, float width, float height) where T : UiControl, new()
+    {
+        T control = new T();
+        control.mRect = new Rect(x, y, width, height);
+        return control;
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Host.Frame();
+        }
+    }
+
+    /// <summary>A press in the middle of a control: button 0 left, 1 right.</summary>
+    public static void Click(UiControl control, int button)
+    {
+        Host.Click(control.mRect.x + control.mRect.width / 2f, control.mRect.y + control.mRect.height / 2f, button, 1);
+    }
+
+    public static string Text(UiControl control)
+    {
+        return Host.LabelAt(control.mRect.x + 1f, control.mRect.y + 1f);
+    }
+
+    /// <summary>What the bar shows: money, gems, cars, Back or Exit, and the current page.</summary>
+    public static string Shows(UipTopBar bar)
+    {
+        return string.Format("money {0} gems {1} cars {2}/{3} {4} (page {5})", Text(bar.mUserMoney), Text(bar.mUserDiamond),
+            Text(bar.mUserCarCount), Text(bar.mTotalCarCount), bar.mGoBackBtn.IsVisible() ? "Back" : "Exit",
+            Singleton<UiManager>.Instance().GetCurrentShowPageName() ?? "none");
     }
 }

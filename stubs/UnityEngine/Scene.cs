@@ -75,6 +75,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        internal bool mAwake;
     }
 
     public class Transform : Component

@@ -1,0 +1,7 @@
+/// <summary>
+/// Told by GarageManager when the number of owned cars changes.
+/// </summary>
+public interface IOwnCar
+{
+    void OnChangeCarCount(int curValue);
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// One shared instance of T, made on first use.
+/// </summary>
+public class Singleton<T> where T : new()
+{
+    private static T mInstance;
+
+    public static T Instance()
+    {
+        if (null == mInstance)
+        {
+            mInstance = new T();
+        }
+        return mInstance;
+    }
+}

@@ -5,13 +5,9 @@ using UnityEngine;
 /// </summary>
 public class CareerManager
 {
-    private static CareerManager mInstance = null;
     public static CareerManager Instance()
     {
-        if (null == mInstance)
-            mInstance = new CareerManager();
-
-        return mInstance;
+        return Singleton<CareerManager>.Instance();
     }
 
     private bool mIsFinished = false;

@@ -8,13 +8,9 @@ public class GarageManager
     // Item_Car1 to Item_Car8 in EItemID.
     public const int TOTAL_CAR_COUNT = 8;
 
-    private static GarageManager mInstance = null;
     public static GarageManager Instance()
     {
-        if (null == mInstance)
-            mInstance = new GarageManager();
-
-        return mInstance;
+        return Singleton<GarageManager>.Instance();
     }
 
     private List<EItemID> mOwnCars = new List<EItemID>();

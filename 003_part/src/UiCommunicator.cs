@@ -5,13 +5,9 @@ using UnityEngine;
 /// </summary>
 public class UiCommunicator
 {
-    private static UiCommunicator mInstance = null;
     public static UiCommunicator Instance()
     {
-        if (null == mInstance)
-            mInstance = new UiCommunicator();
-
-        return mInstance;
+        return Singleton<UiCommunicator>.Instance();
     }
 
     public void OnSystemKeyPress(string key)

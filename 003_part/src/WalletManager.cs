@@ -9,13 +9,9 @@ public class WalletManager
     private const float COIN_MEAL_A = 10000f;
     private const float GEM_MEAL_A = 60f;
 
-    private static WalletManager mInstance = null;
     public static WalletManager Instance()
     {
-        if (null == mInstance)
-            mInstance = new WalletManager();
-
-        return mInstance;
+        return Singleton<WalletManager>.Instance();
     }
 
     private float mMoney = 0f;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using CarPhy;
 using UnityEngine;
 
@@ -42,9 +43,10 @@ public static class Program
 
     static void RunCars()
     {
+        Console.WriteLine("== car physics");
         TrackScene.Build();
         GameObject playerObject = TrackScene.CreateCarObject("Player");
-        CarCPPlayer player = TrackScene.CreatePlayer(playerObject, new PrintNotify());
+        CarCPPlayer player = TrackScene.CreatePlayer(playerObject, new NotifyLog(true));
         // The offset turns with the sample's rotation by -90 degrees about Y, so z is the side.
         CarCPHinder hinder = TrackScene.CreateHinder("Hinder", 4, new Vector3(0f, 0f, 3f));
         hinder.Run();
@@ -77,15 +79,34 @@ public static class Program
         }
     }
 
-    class PrintNotify : ICarPhyNotify
+}
+
+/// <summary>Keeps each notification of the car library, and prints it when asked.</summary>
+public class NotifyLog : ICarPhyNotify
+{
+    public readonly List<string> mEvents = new List<string>();
+    readonly bool mPrint;
+
+    public NotifyLog(bool print)
     {
-        public void NotifyCollision() { Console.WriteLine("notify: collision"); }
-        public void NotifyCarState(ECAR_STATE state) { Console.WriteLine("notify: car state " + state); }
-        public void NotifyCurrentGroundTag(string tag) { Console.WriteLine("notify: ground tag " + tag); }
-        public void NotifyCarCollider(Collision onePoint) { Console.WriteLine("notify: car collider " + onePoint.gameObject.name); }
-        public void NotifyCarSpeedUpType(ESPEEDUP_TYPE type) { Console.WriteLine("notify: speed up " + type); }
-        public void NotifyChangeWeather(Color color) { Console.WriteLine("notify: weather " + color); }
+        mPrint = print;
     }
+
+    void Add(string text)
+    {
+        mEvents.Add(text);
+        if (mPrint)
+        {
+            Console.WriteLine("notify: " + text);
+        }
+    }
+
+    public void NotifyCollision() { Add("Collision"); }
+    public void NotifyCarState(ECAR_STATE state) { Add("State " + state); }
+    public void NotifyCurrentGroundTag(string tag) { Add("Tag " + tag); }
+    public void NotifyCarCollider(Collision onePoint) { Add("Collider " + onePoint.gameObject.name); }
+    public void NotifyCarSpeedUpType(ESPEEDUP_TYPE type) { Add("SpeedUp " + type); }
+    public void NotifyChangeWeather(Color color) { Add("Weather " + color); }
 }
 
 /// <summary>

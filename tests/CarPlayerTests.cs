@@ -6,7 +6,7 @@ using Xunit;
 public class CarPlayerTests
 {
     const string CAR_NODE = "Scene Root/ROOT/carbone/MODE/carmode/carbody/car";
-    readonly CarTestKit mNotify = new CarTestKit();
+    readonly NotifyLog mNotify = new NotifyLog(false);
     readonly GameObject mRoot;
     readonly CarCPPlayer mCar;
 
@@ -19,7 +19,7 @@ public class CarPlayerTests
 
     CarCPPlayer Twin(string name)
     {
-        return TrackScene.CreatePlayer(TrackScene.CreateCarObject(name), new CarTestKit());
+        return TrackScene.CreatePlayer(TrackScene.CreateCarObject(name), new NotifyLog(false));
     }
 
     static void Steer(CarCPPlayer car, bool left, bool right)

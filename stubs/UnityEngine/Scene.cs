@@ -69,8 +69,6 @@ namespace UnityEngine
         }
 
         public string tag { get { return gameObject.tag; } }
-
-        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
     }
 
     public class MonoBehaviour : Component
@@ -193,12 +191,7 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
-
-        public int width { get; private set; }
-        public int height { get; private set; }
     }
 
     /// <summary>A contact the host reports: the GameObject that was hit.</summary>

@@ -217,9 +217,9 @@ public class CarPlayerTests
     }
 
     [Fact]
-    public void SlowCarOnBlueGroundDoesNotDrift()
+    public void SlowCarOnBlueGroundDriftsOnlyOnceItSpeedsUp()
     {
-        for (float t = 0f; t < 9f; t += TrackScene.FRAME_TIME)
+        for (float t = 0f; t < 12f && mCar.RootPos.z < 61f; t += TrackScene.FRAME_TIME)
         {
             mCar.Update(TrackScene.FRAME_TIME);
             if (mCar.SPEED_UP > 0.7f)
@@ -228,7 +228,10 @@ public class CarPlayerTests
             }
         }
 
+        Assert.True(mCar.RootPos.z >= 61f);
         Assert.DoesNotContain("State Drift", mNotify.mEvents);
+        CarTestKit.Drive(mCar, 0.5f);
+        Assert.Contains("State Drift", mNotify.mEvents);
     }
 
     [Fact]
@@ -241,6 +244,41 @@ public class CarPlayerTests
         TrackScene.Ground.transform.rotation = Quaternion.Euler(-3f, 0f, 0f);
         CarTestKit.Drive(mCar, 1f);
         Assert.True(Mathf.Abs(Mathf.DeltaAngle(0f, body.localEulerAngles.x)) > 1f, body.localEulerAngles.ToString());
+    }
+
+    [Fact]
+    public void WheelPicksAverageTiltAndReadTheSideSlope()
+    {
+        GameObject wheels = new GameObject("Wheels");
+        Transform controller = new GameObject("Controller").transform;
+        controller.parent = wheels.transform;
+        string[] names = { "F", "B", "L", "R" };
+        Vector3[] places = { new Vector3(-20f, 0f, 20f), Vector3.zero, new Vector3(20f, 0f, 20f), new Vector3(0f, 0f, 5f) };
+        for (int i = 0; i < names.Length; i++)
+        {
+            Transform wheel = new GameObject(names[i]).transform;
+            wheel.parent = controller;
+            wheel.localPosition = places[i];
+        }
+        TrackScene.Box("PitchSlope", TrackScene.GROUND_LAYER, new Vector3(-20f, 0.5f, 20f), new Vector3(6f, 1f, 6f))
+            .transform.rotation = Quaternion.Euler(10f, 0f, 0f);
+        TrackScene.Box("RollSlope", TrackScene.GROUND_LAYER, new Vector3(20f, 0.5f, 20f), new Vector3(6f, 1f, 6f))
+            .transform.rotation = Quaternion.Euler(0f, 0f, 10f);
+
+        // Front and left stand on 10 degree slopes, rear and right on flat ground.
+        CarWheelCollision picks = new CarWheelCollision();
+        picks.SetupCarWheel(wheels.transform);
+        picks.BeginPick();
+        Vector3 tilt = picks.GetTargetRotation(Vector3.forward, Vector3.right);
+        Assert.Equal(5f, tilt.x, 2);
+        Assert.Equal(5f, tilt.z, 2);
+
+        // Away from the origin, on ground rolled 10 degrees so the left side is lower.
+        TrackScene.Ground.transform.rotation = Quaternion.Euler(0f, 0f, 10f);
+        mRoot.transform.position = new Vector3(0f, 0f, 30f);
+        picks.SetupCarWheel(mRoot.transform.Find(CAR_NODE));
+        picks.BeginPick();
+        Assert.Equal(-10f, picks.GetHorizontalAngle(), 2);
     }
 
     [Fact]

@@ -639,10 +639,8 @@ namespace CarPhy{
         }
 
         protected void NotifyCarState(ECAR_STATE state){
+            mCarState = state;
             if(mNotify != null){
-                // mCarState changes only when a listener is set, so CURRENT_CAR_STATE does not
-                // follow state changes before SetNotify.
-                mCarState = state;
                 mNotify.NotifyCarState(state);
             }
         }

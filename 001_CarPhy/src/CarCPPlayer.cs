@@ -304,7 +304,7 @@ namespace CarPhy
 
                     /// 定位碰撞点
                     BoxOffset.z += -collPos.z;
-                    BoxOffset.x += collPos.x;
+                    BoxOffset.x -= collPos.x;
 
                     if (mSpeedUp < mCollisionList [i].mSpeedUp) 
                     {

@@ -70,8 +70,8 @@ namespace CarPhy
         /// <param name="right">角色的默认朝右方向</param>
         public Vector3 GetTargetRotation(Vector3 forward, Vector3 right)
         {
-            // Pitch comes from the front pick's ground normal and roll from the left pick's. Yaw
-            // is always 0.
+            // Pitch averages the front and rear picks' ground normals and roll the left and right
+            // picks'. Yaw is always 0. Both are unsigned; the caller gives them their sign.
             float pitch = avePitchAngle(forward);
             float roll = aveRollAngle(right);
 
@@ -118,7 +118,7 @@ namespace CarPhy
             Vector3 right = rightPick.mCurRaycastPick.point;
 
             Vector3 rc = rightPick.mCurRaycastPick.point - leftPick.mCurRaycastPick.point;
-            float angle = Vector3.Angle(left, right);
+            float angle = Vector3.Angle(rc, new Vector3(rc.x, 0f, rc.z));
             // Negative when the left contact point is below the right one.
             if (leftPick.mCurRaycastPick.point.y < rightPick.mCurRaycastPick.point.y)
             {
@@ -216,9 +216,9 @@ namespace CarPhy
         }
 
             /// <summary>
-            /// Two cross products project defaultForward onto the plane of the front ground normal.
-            /// The result is the unsigned angle to the original, so uphill and downhill give the
-            /// same value.
+            /// Two cross products project defaultForward onto the plane of the front, then the rear,
+            /// ground normal. The result is the mean of the unsigned angles to the original, so
+            /// uphill and downhill give the same value.
             /// </summary>
             float avePitchAngle(Vector3 defaultForward)
             {
@@ -239,14 +239,14 @@ namespace CarPhy
                 newForward = Vector3.Cross(newLeft, newNormal);
                 float angle2 = Vector3.Angle(newForward, dummyForward);
 
-                value = angle1;
+                value = (angle1 + angle2) / 2f;
 
                 return value;
             }
 
             /// <summary>
-            /// Same projection as for pitch, using defaultRight and the left pick's normal. The
-            /// angle is unsigned.
+            /// Same projection as for pitch, using defaultRight and the left and right picks'
+            /// normals. The angle is unsigned.
             /// </summary>
             float aveRollAngle(Vector3 defaultRight)
             {
@@ -267,7 +267,7 @@ namespace CarPhy
                 newRight = Vector3.Cross(newNormal, newForward);
                 float angle2 = Vector3.Angle(newRight, dummyRight);
 
-                rollAngle = angle1;
+                rollAngle = (angle1 + angle2) / 2f;
 
                 return rollAngle;
             }

@@ -29,8 +29,8 @@ namespace CarPhy
         }
 
         /// <summary>
-        /// Returns Drift only on the call where the colour changes to blue with speedUp &gt;= 0.8;
-        /// later calls on blue return None while driftState stays Drift.
+        /// Returns Drift only on the first call on blue with speedUp &gt;= 0.8; later calls on blue
+        /// return None while driftState stays Drift.
         /// </summary>
         public ECAR_STATE CalculateCarState(Color currentColor, float speedUp, float deltaTime, out EDRIFT_STATE driftState)
         {
@@ -43,7 +43,8 @@ namespace CarPhy
             mCurentPickColor = currentColor;
             driftState = mLastDriftState;
             // Ground colour changed: clear starts Revert; blue with enough boost starts Drift;
-            // another colour with enough boost keeps the last state.
+            // another colour with enough boost keeps the last state. Only clear and a started
+            // Drift store the new colour, so blue without the boost is looked at again.
             if(mCurentPickColor != mCurrentGroundColor)
             {
                 if(PickColorList.CLEAR_COLOR == mCurentPickColor)
@@ -101,8 +102,6 @@ namespace CarPhy
                 
             }
 
-            // Stored so the next call compares against this frame's colour.
-            mCurrentGroundColor = mCurentPickColor;
             mLastDriftState = driftState;
             return onDrift;
         }

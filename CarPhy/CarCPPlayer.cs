@@ -99,7 +99,7 @@ namespace CarPhy
 
         protected float mLastMoveAngle = 0f;
 
-		protected CarWheelCollision mCarController;
+		protected CarWheelCollision mWheelCollision;
 
         protected Quaternion mCurrentGroundRot = Quaternion.identity; //对车身施加的地面偏移值(四元数类型)
         protected Vector3 mLastTerrainPoint = Vector3.zero; // 对车身施加的地面偏移值(欧拉角类型)
@@ -121,8 +121,8 @@ namespace CarPhy
 
             mDriftNode = mCarBody.Find ("carmode/carbody/car"); // 漂移旋转节点
 
-            mCarController = new CarWheelCollision();
-            mCarController.SetupCarWheel(mDriftNode);
+            mWheelCollision = new CarWheelCollision();
+            mWheelCollision.SetupCarWheel(mDriftNode);
 
             mBox = root.GetComponentInChildren(typeof(BoxCollider)) as BoxCollider;
             if (null == mBox)
@@ -460,13 +460,13 @@ namespace CarPhy
             mSamplePointVector = mCurrentSamplePosition - mLastSamplePoint;
             mLastSamplePoint = mCurrentSamplePosition;
 
-            mCarController.BeginPick();
+            mWheelCollision.BeginPick();
 
 
             UpdateDrift(mDriftState, RealDeltaTime);
             UpdateCarBody(deltaTime, mDeltaAngle, mDriftState != EDRIFT_STATE.None);
 
-            mCarController.EndPick();
+            mWheelCollision.EndPick();
 
             RealCarPosition.x = mPositionToSet.x;
             RealCarPosition.z = mPositionToSet.z;
@@ -597,7 +597,7 @@ namespace CarPhy
 
             Vector3 v1 = new Vector3(slopey, 0, slopex);
 
-            Vector3 targetRotation = mCarController.GetTargetRotation(transformForward, transformRight);
+            Vector3 targetRotation = mWheelCollision.GetTargetRotation(transformForward, transformRight);
 
             targetRotation.x *= sign_slopey;
             targetRotation.z *= sign_slopex;

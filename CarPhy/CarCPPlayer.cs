@@ -102,7 +102,7 @@ namespace CarPhy
 		protected CarWheelCollision mWheelCollision;
 
         protected Quaternion mCurrentGroundRot = Quaternion.identity; //对车身施加的地面偏移值(四元数类型)
-        protected Vector3 mLastTerrainPoint = Vector3.zero; // 对车身施加的地面偏移值(欧拉角类型)
+        protected Vector3 mLastTerrainRotation = Vector3.zero; // 对车身施加的地面偏移值(欧拉角类型)
 
         protected Quaternion mDriftNodeRot = Quaternion.identity;
 
@@ -428,9 +428,7 @@ namespace CarPhy
 				}
 			}
 
-            float forCurDriftColor = BIG_CYCLE_RADIUS;
-
-            mCurRadius = Mathf.Lerp(mCurRadius, forCurDriftColor, t * mSpeedUp);
+            mCurRadius = Mathf.Lerp(mCurRadius, BIG_CYCLE_RADIUS, t * mSpeedUp);
 
             /// finally solve
             mRadDeltaAngle = -mDeltaAngle * Mathf.Deg2Rad;
@@ -525,7 +523,7 @@ namespace CarPhy
         {
             //最终结果degree
             float degree = 0f;
-            float KEYDOWN = KEY_DOWN_ROTATE;
+            float keyDownRotate = KEY_DOWN_ROTATE;
             float baseDrift = ROTATE_DELTA;
 
             if (EDRIFT_STATE.None == type)
@@ -533,7 +531,7 @@ namespace CarPhy
                 // Outside a drift degree stays 0 after the multiply, but DriftSide is still
                 // refreshed so it is current when a drift starts.
                 degree = 0f;
-                KEYDOWN = KEY_DOWN_ROTATE;
+                keyDownRotate = KEY_DOWN_ROTATE;
                 baseDrift = ROTATE_DELTA;
 
                 if (!CarController.mGravity)
@@ -546,7 +544,7 @@ namespace CarPhy
             else
             {
                 degree = DIRFT_ANGLE;
-                KEYDOWN = KEY_DOWN_DRIFT_ROTATE;
+                keyDownRotate = KEY_DOWN_DRIFT_ROTATE;
                 baseDrift = ROTATE_DRIFT_DELTA;
 
                 DriftSide = GetHeadDriftAngle();
@@ -563,11 +561,11 @@ namespace CarPhy
                 {
                     if (mController.IsLeftKeyDown)
                     {
-                        degree -= KEYDOWN;
+                        degree -= keyDownRotate;
                     }
                     else if (mController.IsRightKeyDown)
                     {
-                        degree += KEYDOWN;
+                        degree += keyDownRotate;
                     }
                 }
             }
@@ -575,34 +573,34 @@ namespace CarPhy
             // At low speed the drift yaw still turns at no less than ROTATE_MIN_SPEED of its rate.
             baseDrift *= Mathf.Clamp(mSpeedUp, ROTATE_MIN_SPEED, ROTATE_MAX_SPEED);
 
-            Vector3 nextPosition = mRh.normal; // normal
+            Vector3 groundNormal = mRh.normal;
             Vector3 transformForward = mDriftNode.forward; // ahead
             // (n x f) x n is f projected onto the ground plane. Its angle to f, signed by f dot n,
             // is the pitch against the ground. The right-axis block below does the same for roll.
-            Vector3 temp_up = Vector3.Cross(nextPosition, transformForward);
-            //find the actual up
-            Vector3 actual_up = Vector3.Cross(temp_up, nextPosition);
-            float sign_slopey = MathfEx.Sign(UnityEngine.Vector3.Dot(transformForward, nextPosition));
-            float slopey = Vector3.Angle(actual_up, transformForward) * sign_slopey;
+            Vector3 temp_side = Vector3.Cross(groundNormal, transformForward);
+            //find the actual forward
+            Vector3 actual_forward = Vector3.Cross(temp_side, groundNormal);
+            float sign_slopey = MathfEx.Sign(UnityEngine.Vector3.Dot(transformForward, groundNormal));
+            float slopey = Vector3.Angle(actual_forward, transformForward) * sign_slopey;
 
 
             //right
             Vector3 transformRight = mDriftNode.right;
-            //right up
-            Vector3 temp_right = Vector3.Cross(transformRight, nextPosition);
-            //find the actual right up
-            Vector3 right_up = Vector3.Cross(nextPosition, temp_right);
-            float sign_slopex = -MathfEx.Sign(UnityEngine.Vector3.Dot(transformRight, nextPosition));
-            float slopex = Vector3.Angle(right_up, transformRight) * sign_slopex;
+            //ahead
+            Vector3 temp_ahead = Vector3.Cross(transformRight, groundNormal);
+            //find the actual right
+            Vector3 actual_right = Vector3.Cross(groundNormal, temp_ahead);
+            float sign_slopex = -MathfEx.Sign(UnityEngine.Vector3.Dot(transformRight, groundNormal));
+            float slopex = Vector3.Angle(actual_right, transformRight) * sign_slopex;
 
-            Vector3 v1 = new Vector3(slopey, 0, slopex);
+            Vector3 slopeRotation = new Vector3(slopey, 0, slopex);
 
             Vector3 targetRotation = mWheelCollision.GetTargetRotation(transformForward, transformRight);
 
             targetRotation.x *= sign_slopey;
             targetRotation.z *= sign_slopex;
 
-            Vector3 targetGroundRot = v1 + targetRotation;
+            Vector3 targetGroundRot = slopeRotation + targetRotation;
 
             mCurrentGroundRot = Quaternion.Lerp(mCurrentGroundRot, Quaternion.Euler(targetGroundRot), RealDeltaTime * 6f);
 
@@ -612,7 +610,7 @@ namespace CarPhy
             // the frame time.
             mDriftNode.localRotation = mDriftNodeRot * mCurrentGroundRot;
 
-            mLastTerrainPoint = targetRotation;
+            mLastTerrainRotation = targetRotation;
         }
 
 		public override void SetController(System.Object obj)

@@ -102,7 +102,7 @@ namespace CarPhy{
                 // The index wraps with modulo so the track loops; with 5 samples, currentIndex 3
                 // and nextCount 4 read indices 3, 4, 0, 1. An empty mList makes this modulo divide
                 // by zero and throw, and a currentIndex below -1 gives a negative index.
-                int size = (real_index + i) % mList.Count;
+                int sampleIndex = (real_index + i) % mList.Count;
 
                 // The first point is always taken. From the second on, the running length is
                 // checked before the point is added, so the point that would pass maxLength is
@@ -111,13 +111,13 @@ namespace CarPhy{
                     // list.Count equals i here because every earlier pass added one point, so
                     // list[i-1] is the last point kept. Each step is truncated to int before
                     // summing: three steps of 2.9 count as 6, not 8.7.
-                    total_length += (int)Vector3.Distance(list[i-1].mPosition, mList[size].mPosition);
+                    total_length += (int)Vector3.Distance(list[i-1].mPosition, mList[sampleIndex].mPosition);
                     if(total_length > maxLength){
                         break;
                     }
                 }
 
-                list.Add(mList[size].Clone());
+                list.Add(mList[sampleIndex].Clone());
             }
 
             return list.ToArray();
@@ -131,8 +131,8 @@ namespace CarPhy{
 
             // Same wrap as GetNextPoint: index 7 with 5 samples reads sample 2. An empty list
             // throws here.
-            int size = index % mList.Count;
-            return mList[size].Clone();
+            int sampleIndex = index % mList.Count;
+            return mList[sampleIndex].Clone();
         }
     }
 
@@ -252,7 +252,7 @@ namespace CarPhy{
         protected float mAccTimePass;
         protected float mColliderAddition;
 
-        protected float mCurmSpringBalanceDistance = 0.6f;
+        protected float mCurSpringBalanceDistance = 0.6f;
 
 
         protected bool mIsLostControl;
@@ -300,7 +300,7 @@ namespace CarPhy{
         }
 
         public float BalanceDistance{		
-            get{ return mCurmSpringBalanceDistance; }    
+            get{ return mCurSpringBalanceDistance; }    
             set{}
         }
 
@@ -314,7 +314,7 @@ namespace CarPhy{
         protected List<PhsCollisionInput> mCollisionList = new List<PhsCollisionInput>();
 
   
-        protected Vector3 mDelTaTranslate = Vector3.zero;
+        protected Vector3 mDeltaTranslate = Vector3.zero;
 
         protected bool mInitPos = true;
         protected KeyState mLastKeyState;
@@ -595,9 +595,9 @@ namespace CarPhy{
             // The ray starts 3 units along the car's own up axis but is cast straight down in
             // world space over DEFAULT_PICK_LENGTH, so ground more than about 7 units below an
             // upright car is not found.
-            Vector3 msg = mPositionToSet + mRotationToSet * Vector3.up * 3.0f;
+            Vector3 rayStart = mPositionToSet + mRotationToSet * Vector3.up * 3.0f;
             // GROUND_LAYER is a layer mask with bit 19 set, so only colliders on layer 19 are hit.
-            if(Physics.Raycast(msg, Vector3.down, out mRh, DEFAULT_PICK_LENGTH, GROUND_LAYER)){
+            if(Physics.Raycast(rayStart, Vector3.down, out mRh, DEFAULT_PICK_LENGTH, GROUND_LAYER)){
                 CURRENT_GROUND_NAME = mRh.transform.name;
                 CURRENT_GROUND_NORMAL = mRh.normal;
                 CurrentGroundTag = mRh.transform.tag;

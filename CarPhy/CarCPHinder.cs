@@ -142,10 +142,10 @@ namespace CarPhy {
                     }                
                 }
 
-                mDelTaTranslate = mCurrentSamplePosition - mPositionToSet;
+                mDeltaTranslate = mCurrentSamplePosition - mPositionToSet;
                 // mPositionToSet cancels out, so this is the sample position plus the rotated
                 // offset.
-                Vector3 targetPosition = mPositionToSet + mDelTaTranslate + (mCurrentSampleRotation * MOVE_EULER) * mDefaultOffset;
+                Vector3 targetPosition = mPositionToSet + mDeltaTranslate + (mCurrentSampleRotation * MOVE_EULER) * mDefaultOffset;
 
                 // Eases toward the target at RealDeltaTime * 3.5 per frame instead of jumping.
                 // Only x and z are copied to RealCarPosition.

@@ -442,9 +442,9 @@ namespace CarPhy
 
             mRotationToSet = Quaternion.Lerp(mRotationToSet, Quaternion.Euler(mShowRotation), t);
 
-            mDelTaTranslate = mCurrentSamplePosition + mCurrentSampleRotation * MOVE_EULER * mOffset - mPositionToSet; 
+            mDeltaTranslate = mCurrentSamplePosition + mCurrentSampleRotation * MOVE_EULER * mOffset - mPositionToSet; 
 
-            Vector3 targetLerp = (mPositionToSet + mDelTaTranslate + mCurrentSampleRotation * BoxOffset + mCurrentSampleRotation * mDriftOffset);
+            Vector3 targetLerp = (mPositionToSet + mDeltaTranslate + mCurrentSampleRotation * BoxOffset + mCurrentSampleRotation * mDriftOffset);
 
             mPositionToSet = UnityEngine.Vector3.Lerp(mPositionToSet, targetLerp, t);
 

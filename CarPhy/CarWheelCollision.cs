@@ -100,7 +100,6 @@ namespace CarPhy
             CarRaycastPick frontPick = GetWheelPick(EWHEEL_POS.FRONT);
             CarRaycastPick backPick = GetWheelPick(EWHEEL_POS.REAR);
 
-            Vector3 forward = frontPick.mCurRaycastPick.point - backPick.mCurRaycastPick.point;
             float angle = Vector3.Angle(backPick.mCurRaycastPick.normal, frontPick.mCurRaycastPick.normal);
             if (frontPick.mCurRaycastPick.point.y < backPick.mCurRaycastPick.point.y)
             {
@@ -113,9 +112,6 @@ namespace CarPhy
         {
             CarRaycastPick leftPick = GetWheelPick(EWHEEL_POS.LEFT);
             CarRaycastPick rightPick = GetWheelPick(EWHEEL_POS.RIGHT);
-
-            Vector3 left = leftPick.mCurRaycastPick.point;
-            Vector3 right = rightPick.mCurRaycastPick.point;
 
             Vector3 rc = rightPick.mCurRaycastPick.point - leftPick.mCurRaycastPick.point;
             float angle = Vector3.Angle(rc, new Vector3(rc.x, 0f, rc.z));
@@ -188,28 +184,28 @@ namespace CarPhy
             return 0;
         }
 
-        private Vector3 GetCCCC()
+        private Vector3 GetRotationFromWheelNodes()
         {
             CarRaycastPick frontPick = GetWheelPick(EWHEEL_POS.FRONT);
             CarRaycastPick backPick = GetWheelPick(EWHEEL_POS.REAR);
 
-            Vector3 left = frontPick.mTransform.position - frontPick.mCurRaycastPick.point;
-            Vector3 right = frontPick.mTransform.position - backPick.mTransform.position;
+            Vector3 groundToWheel = frontPick.mTransform.position - frontPick.mCurRaycastPick.point;
+            Vector3 wheelToWheel = frontPick.mTransform.position - backPick.mTransform.position;
 
-            float pitch = Vector3.Angle(frontPick.mCurRaycastPick.normal, left.normalized);
+            float pitch = Vector3.Angle(frontPick.mCurRaycastPick.normal, groundToWheel.normalized);
             // The sign depends on whether the ground normal points toward or away from the
             // front-to-back wheel direction.
-            float flag = MathfEx.Sign(Vector3.Dot(frontPick.mCurRaycastPick.normal,right.normalized)); 
+            float flag = MathfEx.Sign(Vector3.Dot(frontPick.mCurRaycastPick.normal,wheelToWheel.normalized)); 
             pitch *= flag;
 
             CarRaycastPick leftPick = GetWheelPick(EWHEEL_POS.LEFT);
             CarRaycastPick rightPick = GetWheelPick(EWHEEL_POS.RIGHT);
 
-            left = leftPick.mTransform.position - leftPick.mCurRaycastPick.point;
-            right = leftPick.mTransform.position - rightPick.mTransform.position;
+            groundToWheel = leftPick.mTransform.position - leftPick.mCurRaycastPick.point;
+            wheelToWheel = leftPick.mTransform.position - rightPick.mTransform.position;
 
-            float roll = Vector3.Angle(leftPick.mCurRaycastPick.normal, left.normalized);
-            flag = MathfEx.Sign(Vector3.Dot(leftPick.mCurRaycastPick.normal, right.normalized));
+            float roll = Vector3.Angle(leftPick.mCurRaycastPick.normal, groundToWheel.normalized);
+            flag = MathfEx.Sign(Vector3.Dot(leftPick.mCurRaycastPick.normal, wheelToWheel.normalized));
             roll *= flag;
 
             return new Vector3(pitch, 0, roll);
@@ -222,26 +218,21 @@ namespace CarPhy
             /// </summary>
             float avePitchAngle(Vector3 defaultForward)
             {
-                float value = 0;
-
                 CarRaycastPick frontPick = GetWheelPick(EWHEEL_POS.FRONT);
                 Vector3 newNormal = frontPick.mCurRaycastPick.normal;
 
-                Vector3 dummyForward = defaultForward;
-                Vector3 newLeft = Vector3.Cross(newNormal, dummyForward);
+                Vector3 newLeft = Vector3.Cross(newNormal, defaultForward);
                 Vector3 newForward = Vector3.Cross(newLeft, newNormal);
-                float angle1 = Vector3.Angle(newForward, dummyForward);
+                float angle1 = Vector3.Angle(newForward, defaultForward);
 
                 CarRaycastPick backPick = GetWheelPick(EWHEEL_POS.REAR);
                 newNormal = backPick.mCurRaycastPick.normal;
 
-                newLeft = Vector3.Cross(newNormal, dummyForward);
+                newLeft = Vector3.Cross(newNormal, defaultForward);
                 newForward = Vector3.Cross(newLeft, newNormal);
-                float angle2 = Vector3.Angle(newForward, dummyForward);
+                float angle2 = Vector3.Angle(newForward, defaultForward);
 
-                value = (angle1 + angle2) / 2f;
-
-                return value;
+                return (angle1 + angle2) / 2f;
             }
 
             /// <summary>
@@ -250,26 +241,21 @@ namespace CarPhy
             /// </summary>
             float aveRollAngle(Vector3 defaultRight)
             {
-                float rollAngle = 0;
-
                 CarRaycastPick leftPick = GetWheelPick(EWHEEL_POS.LEFT);
                 Vector3 newNormal = leftPick.mCurRaycastPick.normal;
 
-                Vector3 dummyRight = defaultRight;
-                Vector3 newForward = Vector3.Cross(dummyRight, newNormal);
+                Vector3 newForward = Vector3.Cross(defaultRight, newNormal);
                 Vector3 newRight = Vector3.Cross(newNormal, newForward);
-                float angle1 = Vector3.Angle(newRight, dummyRight);
+                float angle1 = Vector3.Angle(newRight, defaultRight);
 
 				CarRaycastPick rightPick = GetWheelPick(EWHEEL_POS.RIGHT);
                 newNormal = rightPick.mCurRaycastPick.normal;
 
-                newForward = Vector3.Cross(dummyRight, newNormal);
+                newForward = Vector3.Cross(defaultRight, newNormal);
                 newRight = Vector3.Cross(newNormal, newForward);
-                float angle2 = Vector3.Angle(newRight, dummyRight);
+                float angle2 = Vector3.Angle(newRight, defaultRight);
 
-                rollAngle = (angle1 + angle2) / 2f;
-
-                return rollAngle;
+                return (angle1 + angle2) / 2f;
             }
         
     }

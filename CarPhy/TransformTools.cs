@@ -15,12 +15,10 @@ namespace CarPhy
                 return Quaternion.identity;
             }
 
-            Vector3 realFwd = Vector3.Cross(up, fwd);
+            Vector3 realRight = Vector3.Cross(up, fwd);
 
-            Vector3 realFwd2 = Vector3.Cross(realFwd, up);
-            Quaternion AHAHA = Quaternion.LookRotation(realFwd2, up);
-
-            return AHAHA;
+            Vector3 realFwd = Vector3.Cross(realRight, up);
+            return Quaternion.LookRotation(realFwd, up);
         }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 namespace CarPhy
 {
 	/// <summary>
-	/// A. I offset.
+	/// AI offset.
 	/// 
 	/// 用于指定偏移的大小
 	/// </summary>

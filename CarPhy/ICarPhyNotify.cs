@@ -15,7 +15,7 @@ namespace CarPhy
 	};
 	
 	/// <summary>
-	/// E ESPEE d_ TY pe.
+	/// Speed-up type.
 	/// 引擎加速的方式 后续可以暂不用 因为是一个方向会使用的东西
 	/// </summary>
 	public enum ESPEEDUP_TYPE
@@ -30,7 +30,7 @@ namespace CarPhy
 	};
 	
 	/// <summary>
-	/// E car_ state.
+	/// Car state.
 	/// 车辆的状态 用于作为状态机的切换条件 目前只有 漂移 不漂移 因为漂移和撞击会暗藏怪物消失的条件
 	/// </summary>
 	public enum ECAR_STATE
@@ -50,7 +50,7 @@ namespace CarPhy
 	}
 	
 	/// <summary>
-	/// I car phy notify.
+	/// Car physics notifications.
 	/// 车辆的通知要出出现的事件
 	/// </summary>
 	public interface ICarPhyNotify 

@@ -2,7 +2,7 @@ using UnityEngine;
 namespace CarPhy
 {
 	/// <summary>
-	/// E game quality.
+	/// Game quality.
 	/// 定义最终的渲染质量
 	/// </summary>
 	public enum EGAME_QUALITY
@@ -13,7 +13,7 @@ namespace CarPhy
 	};
 
 	/// <summary>
-	/// E U pdat e_ CUB e_ M a p_ TY pe.
+	/// Cube map update type.
 	/// 定义实时渲染的 renderTexture 刷新方式
 	/// </summary>
 	public enum EUPDATE_CUBE_MAP_TYPE

@@ -68,8 +68,8 @@ public class UipTopBar : UiPageIReadyGo, IWallet, IOwnCar {
 
     public override void OnButtonClick(UiButton button, int type)
     {
-        // Only click type 0 is handled; any other type is ignored.
-        if (type == 0)
+        // Only a left click is handled; any other type is ignored.
+        if (type == (int)EUM_BtnClickType.LeftClick)
         {
             DoButtonAction(button);
             return;

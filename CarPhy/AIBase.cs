@@ -420,7 +420,7 @@ namespace CarPhy{
         protected void MulSmallJet(float mul){
             // With mul 0.2 this gives 0.5 * 1.2 = 0.6 seconds. Until SetSpeedupMul runs, this
             // duration is 0.
-            SmallJetMaxTime = 0.5f * (1.0f + mul);
+            SmallJetMaxTime = DEFAULT_SHADOW_SMALL_JET * (1.0f + mul);
         }
 
 
@@ -430,7 +430,7 @@ namespace CarPhy{
         protected float SceneSpeedUpMaxTime { get; set; }
         protected void MulSceneSpeedUp(float mul){
             // With mul 0.5 this gives 2 * 1.5 = 3 seconds.
-            SceneSpeedUpMaxTime = 2f * (1.0f + mul);
+            SceneSpeedUpMaxTime = DEFAULT_SCENE_ACC_TIME * (1.0f + mul);
         }
         protected const float DEFAULT_ACC_TIME = 4.5f;
         protected const float DEFAULT_SCENE_ACC_TIME = 2f;
